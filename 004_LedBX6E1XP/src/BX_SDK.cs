@@ -1,0 +1,324 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Text;
+
+namespace LedBX6E1XP
+{
+  public class BX_SDK
+  {
+    public static bool UseDynamic = false;
+    public static Dictionary<string, uint> dicYBControllers = new Dictionary<string, uint>();
+    private const int Bx_6E1 = 84;
+    private static bool isInitialed = false;
+    private static BX_SDK_Static.CallBack _callBack;
+
+    public bool IsInitialed()
+    {
+      return isInitialed;
+    }
+
+    public static void Initialize()
+    {
+      if (isInitialed)
+        return;
+      try
+      {
+        // The lock only covers calls that reach this point together. Two callers can both see
+        // isInitialed as false before either takes the lock, so bxDual_InitSdk can run twice.
+        lock (dicYBControllers)
+        {
+          BX_DUALS_SDK.bxDual_InitSdk();
+          isInitialed = true;
+        }
+      }
+      catch (Exception)
+      {
+      }
+    }
+
+    public static void Uninitialize()
+    {
+      BX_DUALS_SDK.bxDual_ReleaseSdk();
+    }
+
+    public static int StartServer(int nSendMode, string pServerIP, int nServerPort)
+    {
+      return 0;
+    }
+
+    public static int StopServer(int nSendMode)
+    {
+      return 0;
+    }
+
+    public static int AddScreen(
+      int nSendMode,
+      string pCom,
+      string pSocketIP,
+      int nSocketPort,
+      ref BX_DUALS_SDK.Ping_data data)
+    {
+      // Strings go to the native SDK as GBK-encoded byte arrays. Callers must pass non-null IP and
+      // COM strings even when only one link type is used, because both arrays are always built.
+      byte[] ipBytes = Encoding.GetEncoding("GBK").GetBytes(pSocketIP);
+      ushort nIPPort = (ushort) nSocketPort;
+      byte[] comBytes = Encoding.GetEncoding("GBK").GetBytes(pCom);
+      // Mode 2 pings over TCP and mode 1 searches over serial. Any other mode leaves data as the
+      // caller passed it, and the colour mapping below then works on that.
+      if (nSendMode == 2)
+        BX_DUALS_SDK.bxDual_cmd_tcpPing(ipBytes, nIPPort, ref data);
+      else if (nSendMode == 1)
+        BX_DUALS_SDK.bxDual_cmd_uart_searchController(ref data, comBytes);
+      byte color;
+      // Maps the controller's reported colour value to the SDK screen colour: 1 gives 1, 3 gives
+      // 2, 7 gives 3, and any other value gives 4.
+      if (data.Color == (byte) 1)
+        color = (byte) 1;
+      else if (data.Color == (byte) 3)
+        color = (byte) 2;
+      else if (data.Color == (byte) 7)
+        color = (byte) 3;
+      else
+        color = (byte) 4;
+      // This sets the SDK's screen parameters rather than anything per screen, so the last
+      // AddScreen call decides the colour for later program building.
+      BX_DUALS_SDK.bxDual_program_setScreenParams_G56((BX_DUALS_SDK.E_ScreenColor_G56) color, data.ControllerType, BX_DUALS_SDK.E_DoubleColorPixel_G56.eDOUBLE_COLOR_PIXTYPE_1);
+      return 0;
+    }
+
+    public static int DeleteScreen()
+    {
+      BX_DUALS_SDK.EQprogram_G6 programSet = new BX_DUALS_SDK.EQprogram_G6();
+      BX_DUALS_SDK.bxDual_program_deleteProgram_G6();
+      return BX_DUALS_SDK.bxDual_program_freeBuffer_G6(ref programSet);
+    }
+
+    public static int AddScreenProgram(
+      int areaId,
+      int areaX,
+      int areaY,
+      int areaWidth,
+      int areaHeight)
+    {
+      // Builds the program header and the area header in a fixed order.
+      // bxDual_program_addProgram_G6 must run before bxDual_program_addArea_G6 so the area has a
+      // program to attach to. areaId is used both as the program ID and as the area ID.
+      BX_DUALS_SDK.EQprogramHeader_G6 programSet;
+      programSet.FileType = (byte) 0;
+      programSet.ProgramID = (uint) areaId;
+      programSet.ProgramStyle = (byte) 2;
+      programSet.ProgramPriority = (byte) 0;
+      programSet.ProgramPlayTimes = (byte) 1;
+      programSet.ProgramTimeSpan = (byte) 0;
+      programSet.SpecialFlag = (byte) 0;
+      programSet.CommExtendParaLen = (ushort) 0;
+      programSet.ScheduNum = (byte) 0;
+      programSet.LoopValue = (byte) 0;
+      programSet.Intergrate = (byte) 0;
+      programSet.TimeAttributeNum = (byte) 0;
+      programSet.TimeAttribute0Offset = (byte) 0;
+      // byte.MaxValue sets all week bits, and ushort.MaxValue is used as the start and end year of
+      // the life span.
+      programSet.ProgramWeek = byte.MaxValue;
+      programSet.ProgramLifeSpan_sy = ushort.MaxValue;
+      programSet.ProgramLifeSpan_sm = (byte) 3;
+      programSet.ProgramLifeSpan_sd = (byte) 20;
+      programSet.ProgramLifeSpan_ey = ushort.MaxValue;
+      programSet.ProgramLifeSpan_em = (byte) 3;
+      programSet.ProgramLifeSpan_ed = (byte) 20;
+      programSet.PlayPeriodGrpNum = (byte) 0;
+      BX_DUALS_SDK.bxDual_program_addProgram_G6(ref programSet);
+      BX_DUALS_SDK.EQareaHeader_G6 areaSet;
+      areaSet.AreaType = (byte) 0;
+      // Each coordinate is cast to ushort without a check, so negative or oversized values wrap;
+      // for example, -1 becomes 65535.
+      areaSet.AreaX = (ushort) areaX;
+      areaSet.AreaY = (ushort) areaY;
+      areaSet.AreaWidth = (ushort) areaWidth;
+      areaSet.AreaHeight = (ushort) areaHeight;
+      areaSet.BackGroundFlag = (byte) 0;
+      // Transparency is set to 101 here; the text and picture paths leave it at zero.
+      areaSet.Transparency = (byte) 101;
+      areaSet.AreaEqual = (byte) 0;
+      // The sound block is fully zeroed with no data pointer, so no audio is attached to the area.
+      BX_DUALS_SDK.EQSound_6G eqSound6G = new BX_DUALS_SDK.EQSound_6G();
+      eqSound6G.SoundFlag = (byte) 0;
+      eqSound6G.SoundVolum = (byte) 0;
+      eqSound6G.SoundSpeed = (byte) 0;
+      eqSound6G.SoundDataMode = (byte) 0;
+      eqSound6G.SoundReplayTimes = (byte) 0;
+      eqSound6G.SoundReplayDelay = (byte) 0;
+      eqSound6G.SoundReservedParaLen = (ushort) 0;
+      eqSound6G.Soundnumdeal = (byte) 0;
+      eqSound6G.Soundlanguages = (byte) 0;
+      eqSound6G.Soundwordstyle = (byte) 0;
+      eqSound6G.SoundDataLen = (ushort) 0;
+      eqSound6G.SoundData = IntPtr.Zero;
+      areaSet.stSoundData = eqSound6G;
+      return BX_DUALS_SDK.bxDual_program_addArea_G6((ushort) areaId, ref areaSet);
+    }
+
+    public static int DeleteScreenProgram(int nScreenNo)
+    {
+      BX_DUALS_SDK.EQprogram_G6 programSet = new BX_DUALS_SDK.EQprogram_G6();
+      BX_DUALS_SDK.bxDual_program_deleteProgram_G6();
+      return BX_DUALS_SDK.bxDual_program_freeBuffer_G6(ref programSet);
+    }
+
+    public static int AddScreenProgramAreaText(
+      int areaId,
+      string pCom,
+      string pSocketIP,
+      int nSocketPort,
+      int nSendMode,
+      string pText,
+      string pFontName,
+      int nFontSize,
+      int nBold,
+      int nFontColor,
+      int nDisplayMode,
+      int nRunSpeed,
+      int nShowTime,
+      int areaX,
+      int areaY,
+      int areaWidth,
+      int areaHeight,
+      int alignment)
+    {
+      byte[] ipBytes = Encoding.GetEncoding("GBK").GetBytes(pSocketIP);
+      ushort nIPPort = (ushort) nSocketPort;
+      byte[] comBytes = Encoding.GetEncoding("GBK").GetBytes(pCom);
+      // The serial baud setting is fixed at the SDK code 2 for every serial send.
+      byte baudRate = (byte) 2;
+      int result = -1;
+      byte[] fontNameBytes = Encoding.GetEncoding("GBK").GetBytes(pFontName);
+      // These AllocHGlobal buffers are never freed in this method, so each call holds its font and
+      // text memory.
+      IntPtr fontNamePtr = Marshal.AllocHGlobal(fontNameBytes.Length);
+      Marshal.Copy(fontNameBytes, 0, fontNamePtr, fontNameBytes.Length);
+      // The text is sent null-terminated because the native side reads it as a C string. The font
+      // name buffer is copied without a terminator.
+      byte[] textBytes = Encoding.GetEncoding("GBK").GetBytes(pText + "\0");
+      IntPtr textPtr = Marshal.AllocHGlobal(textBytes.Length);
+      Marshal.Copy(textBytes, 0, textPtr, textBytes.Length);
+      BX_DUALS_SDK.EQpageHeader_G6 pageHeader;
+      pageHeader.PageStyle = (byte) 0;
+      pageHeader.DisplayMode = (byte) nDisplayMode;
+      pageHeader.ClearMode = (byte) 1;
+      pageHeader.Speed = (byte) nRunSpeed;
+      pageHeader.StayTime = (ushort) nShowTime;
+      pageHeader.RepeatTime = (byte) 1;
+      pageHeader.ValidLen = (byte) 0;
+      pageHeader.CartoonFrameRate = (byte) 0;
+      pageHeader.BackNotValidFlag = (byte) 0;
+      pageHeader.arrMode = BX_DUALS_SDK.E_arrMode.eMULTILINE;
+      pageHeader.fontSize = (ushort) nFontSize;
+      pageHeader.color = (uint) nFontColor;
+      pageHeader.fontBold = (byte) nBold;
+      pageHeader.fontItalic = (byte) 0;
+      pageHeader.tdirection = BX_DUALS_SDK.E_txtDirection.pNORMAL;
+      pageHeader.txtSpace = (byte) 0;
+      pageHeader.Valign = (byte) 1;
+      // An alignment of 1 gives Valign 0; every other value gives Valign 1.
+      if (alignment == 1)
+        pageHeader.Valign = (byte) 0;
+      pageHeader.Halign = (byte) 0;
+      BX_DUALS_SDK.EQareaHeader_G6 areaSet = new BX_DUALS_SDK.EQareaHeader_G6();
+      areaSet.AreaX = (ushort) areaX;
+      areaSet.AreaY = (ushort) areaY;
+      areaSet.AreaWidth = (ushort) areaWidth;
+      areaSet.AreaHeight = (ushort) areaHeight;
+      areaSet.BackGroundFlag = (byte) 0;
+      // The text is first added to the SDK's in-memory program and then integrated into program
+      // file data. The serial branch uses that file data. Each later call overwrites result, so
+      // only the last step's status is returned.
+      result = BX_DUALS_SDK.bxDual_program_picturesAreaAddTxt_G6((ushort) areaId, textBytes, fontNameBytes, ref pageHeader);
+      BX_DUALS_SDK.EQprogram_G6 program = new BX_DUALS_SDK.EQprogram_G6();
+      result = BX_DUALS_SDK.bxDual_program_IntegrateProgramFile_G6(ref program);
+      // Mode 2 sends over TCP as a dynamic area between start and end file-transfer commands. Mode
+      // 0 writes the integrated files over serial, the dfile first and then the file. Any other
+      // mode sends nothing.
+      if (nSendMode == 2)
+      {
+        result = BX_DUALS_SDK.bxDual_cmd_ofsStartFileTransf(ipBytes, nIPPort);
+        // The TCP path always sends with the double-colour setting, whatever colour AddScreen
+        // configured.
+        result = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaTxtDetails_6G(ipBytes, nIPPort, BX_DUALS_SDK.E_ScreenColor_G56.eSCREEN_COLOR_DOUBLE, (byte) areaId, ref areaSet, ref pageHeader, fontNamePtr, textPtr);
+        result = BX_DUALS_SDK.bxDual_cmd_ofsEndFileTransf(ipBytes, nIPPort);
+      }
+      else if (nSendMode == 0)
+      {
+        result = BX_DUALS_SDK.bxDual_cmd_uart_ofsStartFileTransf(comBytes, baudRate);
+        result = BX_DUALS_SDK.bxDual_cmd_uart_ofsWriteFile(comBytes, baudRate, program.dfileName, program.dfileType, program.dfileLen, (byte) 1, program.dfileAddre);
+        result = BX_DUALS_SDK.bxDual_cmd_uart_ofsWriteFile(comBytes, baudRate, program.fileName, program.fileType, program.fileLen, (byte) 1, program.fileAddre);
+        result = BX_DUALS_SDK.bxDual_cmd_uart_ofsEndFileTransf(comBytes, baudRate);
+      }
+      return result;
+    }
+
+    public static int AddScreenProgramAreaPic(
+      int areaId,
+      string pCom,
+      string pSocketIP,
+      int nSocketPort,
+      int nSendMode,
+      string szFileName,
+      int nFontSize,
+      int nBold,
+      int nFontColor,
+      int nRunSpeed,
+      int nShowTime,
+      int areaX,
+      int areaY,
+      int areaWidth,
+      int areaHeight)
+    {
+      byte[] ipBytes = Encoding.GetEncoding("GBK").GetBytes(pSocketIP);
+      ushort nIPPort = (ushort) nSocketPort;
+      byte[] comBytes = Encoding.GetEncoding("GBK").GetBytes(pCom);
+      byte baudRate = (byte) 2;
+      int result = -1;
+      // The picture file name is null-terminated and copied to unmanaged memory, which is not
+      // released here.
+      byte[] fileNameBytes = Encoding.GetEncoding("GBK").GetBytes(szFileName + "\0");
+      IntPtr fileNamePtr = Marshal.AllocHGlobal(fileNameBytes.Length);
+      Marshal.Copy(fileNameBytes, 0, fileNamePtr, fileNameBytes.Length);
+      BX_DUALS_SDK.EQpageHeader_G6 pageSet;
+      pageSet.PageStyle = (byte) 0;
+      // Pictures always use display mode 2 and top alignment. Only the speed, stay time and font
+      // fields come from the caller.
+      pageSet.DisplayMode = (byte) 2;
+      pageSet.ClearMode = (byte) 1;
+      pageSet.Speed = (byte) nRunSpeed;
+      pageSet.StayTime = (ushort) nShowTime;
+      pageSet.RepeatTime = (byte) 1;
+      pageSet.ValidLen = (byte) 0;
+      pageSet.CartoonFrameRate = (byte) 0;
+      pageSet.BackNotValidFlag = (byte) 0;
+      pageSet.arrMode = BX_DUALS_SDK.E_arrMode.eMULTILINE;
+      pageSet.fontSize = (ushort) nFontSize;
+      pageSet.color = (uint) nFontColor;
+      pageSet.fontBold = (byte) nBold;
+      pageSet.fontItalic = (byte) 0;
+      pageSet.tdirection = BX_DUALS_SDK.E_txtDirection.pNORMAL;
+      pageSet.txtSpace = (byte) 0;
+      pageSet.Valign = (byte) 0;
+      pageSet.Halign = (byte) 0;
+      // The picture is sent only for mode 2 (TCP) and mode 0 (serial). For other modes nothing is
+      // sent and -1 is returned.
+      if (nSendMode == 2)
+        result = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaPic_6G(ipBytes, nIPPort, BX_DUALS_SDK.E_ScreenColor_G56.eSCREEN_COLOR_DOUBLE, (byte) areaId, (ushort) areaX, (ushort) areaY, (ushort) areaWidth, (ushort) areaHeight, ref pageSet, fileNamePtr);
+      else if (nSendMode == 0)
+        result = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaPic_6G_Serial(comBytes, baudRate, BX_DUALS_SDK.E_ScreenColor_G56.eSCREEN_COLOR_DOUBLE, (byte) areaId, (ushort) areaX, (ushort) areaY, (ushort) areaWidth, (ushort) areaHeight, ref pageSet, fileNamePtr);
+      return result;
+    }
+
+    private static void CallBackMethod(string szMessagge, int nProgress)
+    {
+      Console.WriteLine(szMessagge);
+    }
+
+    public delegate int MethodCaller(int name);
+  }
+}
