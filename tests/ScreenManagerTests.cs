@@ -93,14 +93,17 @@ namespace Tests
         [Fact]
         public void RowJsonWithAStrayBackslashStillLoads()
         {
-            ScreenManager.SaveDataToDB(new List<AbsLed> { new Led5E2.Led5E2 { Params = new Led5E2Params { ClassName = "Led5E2" } } });
+            ScreenManager.SaveDataToDB(new List<AbsLed>
+            {
+                new Led5E2.Led5E2 { Params = new Led5E2Params { ClassName = "Led5E2" }, RowParams = { new Led5E2RowParams { Text = @"D:\data {0}" } } },
+            });
             int screenID = (int)MySqlHelper.ExecuteScalar(Park.ConnectionString, "select ID from pms_screen where PlanID = 1;");
             Park.Execute("insert into pms_screen_row values(1, @ScreenID, @Row);", new MySqlParameter("@ScreenID", screenID),
                 new MySqlParameter("@Row", @"{""Text"":""C:\data {0}""}"));
 
             AbsLed board = Assert.Single(ScreenManager.LoadAllFromDB(1));
 
-            Assert.Equal(@"C:\data {0}", Assert.Single(board.RowParams).Text);
+            Assert.Equal(new[] { @"D:\data {0}", @"C:\data {0}" }, board.RowParams.Select(x => x.Text));
         }
     }
 }

@@ -241,7 +241,7 @@ namespace PartialViewGuideDisplayScreen.Service
         private static LedRowParams GetLedRowParamsInstanse(string className, string ledRowParam)
         {
             //--替换字符串里的非法字符
-            ledRowParam = System.Text.RegularExpressions.Regex.Replace(ledRowParam, @"(\\[^bfrnt\\/'\""])", @"\$1");
+            ledRowParam = System.Text.RegularExpressions.Regex.Replace(ledRowParam, @"(?<=(?:^|[^\\])(?:\\\\)*)(\\[^bfrnt\\/'\""])", @"\$1");
             return JsonHelper.DeserializeObject<Led5E2.Led5E2RowParams>(ledRowParam);
         }
     }
