@@ -6,7 +6,10 @@ using System.Collections.Generic;
 
 public static class BX_SDK_Dynamic
 {
-    private static readonly Dictionary<int, Dictionary<int, string>> screens = new Dictionary<int, Dictionary<int, string>>();
+    /// <summary>
+    /// Screen number to its areas: each area's place ("at X,Y") and content.
+    /// </summary>
+    private static readonly Dictionary<int, Dictionary<int, string[]>> screens = new Dictionary<int, Dictionary<int, string[]>>();
 
     public static int Initialize() { return 0; }
 
@@ -20,7 +23,7 @@ public static class BX_SDK_Dynamic
         string pCom, int nBaudrate, string pSocketIP, int nSocketPort, int twoColorColorSequence, int _16SRetHour, string pBarcode, string pNetworkID,
         string pServerIP, int nServerPort, string pServerAccessUser, string pServerAccessPassword, string pScreenStatusFileName)
     {
-        screens[nScreenNo] = new Dictionary<int, string>();
+        screens[nScreenNo] = new Dictionary<int, string[]>();
         return 0;
     }
 
@@ -37,7 +40,7 @@ public static class BX_SDK_Dynamic
         int nPlayImmediately, int nAreaX, int nAreaY, int nAreaWidth, int nAreaHeight, int nAreaFMode, int nAreaFLine, int nAreaFColor,
         int nAreaFStunt, int nAreaFRunSpeed, int nAreaFMoveStep)
     {
-        Area(nScreenNo)[nDYAreaID] = "at " + nAreaX + "," + nAreaY;
+        Area(nScreenNo)[nDYAreaID] = new[] { "at " + nAreaX + "," + nAreaY, "" };
         return 0;
     }
 
@@ -50,14 +53,14 @@ public static class BX_SDK_Dynamic
     public static int AddScreenDynamicAreaText(int nScreenNo, int nDYAreaID, string pText, int nShowSingle, string pFontName, int nFontSize,
         int nBold, int nFontColor, int nStunt, int nRunSpeed, int nShowTime)
     {
-        Area(nScreenNo)[nDYAreaID] = Position(nScreenNo, nDYAreaID) + " effect " + nStunt + ": " + pText;
+        Area(nScreenNo)[nDYAreaID][1] = " effect " + nStunt + ": " + pText;
         return 0;
     }
 
     public static int AddScreenDynamicAreaFile(int nScreenNo, int nDYAreaID, string pFileName, int nShowSingle, string pFontName, int nFontSize,
         int nBold, int nFontColor, int nStunt, int nRunSpeed, int nShowTime)
     {
-        Area(nScreenNo)[nDYAreaID] = Position(nScreenNo, nDYAreaID) + " effect " + nStunt + ": file " + pFileName;
+        Area(nScreenNo)[nDYAreaID][1] = " effect " + nStunt + ": file " + pFileName;
         return 0;
     }
 
@@ -75,31 +78,21 @@ public static class BX_SDK_Dynamic
     {
         foreach (string id in pDYAreaIDList.Split(','))
         {
-            string text;
-            if (Area(nScreenNo).TryGetValue(int.Parse(id), out text))
+            string[] area;
+            if (Area(nScreenNo).TryGetValue(int.Parse(id), out area))
             {
-                Console.WriteLine("[BX-5E2] screen " + nScreenNo + " area " + id + " " + text);
+                Console.WriteLine("[BX-5E2] screen " + nScreenNo + " area " + id + " " + area[0] + area[1]);
             }
         }
         return 0;
     }
 
-    /// <summary>
-    /// "at X,Y" of an area, as AddScreenDynamicArea placed it.
-    /// </summary>
-    private static string Position(int nScreenNo, int nDYAreaID)
+    private static Dictionary<int, string[]> Area(int nScreenNo)
     {
-        string area;
-        Area(nScreenNo).TryGetValue(nDYAreaID, out area);
-        return area == null ? "" : area.Split(' ')[0] + " " + area.Split(' ')[1];
-    }
-
-    private static Dictionary<int, string> Area(int nScreenNo)
-    {
-        Dictionary<int, string> areas;
+        Dictionary<int, string[]> areas;
         if (!screens.TryGetValue(nScreenNo, out areas))
         {
-            areas = screens[nScreenNo] = new Dictionary<int, string>();
+            areas = screens[nScreenNo] = new Dictionary<int, string[]>();
         }
         return areas;
     }
