@@ -56,16 +56,16 @@ namespace Tests
                 ScreenBackgroundProcess.Instance.Poll();
                 try
                 {
-                    Assert.True(screens.WaitFor("[BX-5E2] screen 5 area 0 at 0,0 effect 1: 总100", 40), string.Join("\n", screens.Lines));
-                    Assert.True(screens.WaitFor("[BX-5E2] screen 5 area 1 at 0,16 effect 1: 本20", 5));
-                    Assert.True(screens.WaitFor("[BX-6E1XP] 127.0.0.1:5005 area 0: A区30", 5));
+                    Assert.True(screens.WaitFor("[BX-5E2] screen 5 area 0 at 0,0 size 128x16 effect 1: 总100", 40), string.Join("\n", screens.Lines));
+                    Assert.True(screens.WaitFor("[BX-5E2] screen 5 area 1 at 0,16 size 128x16 effect 1: 本20", 5));
+                    Assert.True(screens.WaitFor("[BX-6E1XP] 127.0.0.1:5005 area 0 colour 1: A区30", 5));
 
                     Park.Execute("update pms_area set RemainParkingPlace = @Remain where Id = '1';", new MySqlParameter("@Remain", 90));
 
-                    Assert.True(screens.WaitFor("[BX-5E2] screen 5 area 0 at 0,0 effect 1: 总90", 40), string.Join("\n", screens.Lines));
-                    Assert.True(screens.WaitFor("[BX-5E2] screen 5 area 1 at 0,16 effect 1: 本10", 5));
-                    Assert.Equal(1, screens.Count("[BX-5E2] screen 5 area 2 at 0,32 effect 1: 欢迎"));
-                    Assert.Equal(1, screens.Count("[BX-6E1XP] 127.0.0.1:5005 area 0: A区30"));
+                    Assert.True(screens.WaitFor("[BX-5E2] screen 5 area 0 at 0,0 size 128x16 effect 1: 总90", 40), string.Join("\n", screens.Lines));
+                    Assert.True(screens.WaitFor("[BX-5E2] screen 5 area 1 at 0,16 size 128x16 effect 1: 本10", 5));
+                    Assert.Equal(1, screens.Count("[BX-5E2] screen 5 area 2 at 0,32 size 128x16 effect 1: 欢迎"));
+                    Assert.Equal(1, screens.Count("[BX-6E1XP] 127.0.0.1:5005 area 0 colour 1: A区30"));
                 }
                 finally
                 {

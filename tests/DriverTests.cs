@@ -22,7 +22,7 @@ namespace Tests
             Led5E2.Led5E2 board = new Led5E2.Led5E2
             {
                 Params = new Led5E2Params { ScreenNo = 9 },
-                RowParams = { new Led5E2RowParams(), new Led5E2RowParams { AreaY = 16, Alignment = 1 }, new Led5E2RowParams { AreaY = 32, FontName = "@宋体" } },
+                RowParams = { new Led5E2RowParams(), new Led5E2RowParams { AreaX = 8, AreaY = 16, Alignment = 1 }, new Led5E2RowParams { AreaY = 32, FontName = "@宋体" } },
             };
             using (Screens screens = new Screens())
             {
@@ -32,15 +32,22 @@ namespace Tests
                 Show(board, "一二三四五六七八九十", "中", "");
                 Show(board, "一二三四五六七八九十", "中");
                 board.Close();
+                board.Open();
+                Show(board, "一二三四五六七八九十", "中", "");
+                board.Close();
                 board.Uninitialize();
 
                 Assert.Equal(new[]
                 {
-                    "[BX-5E2] screen 9 area 0 at 0,0 effect 4: 一二三四五六七八九十",
-                    "[BX-5E2] screen 9 area 1 at 56,16 effect 1: 居中",
-                    "[BX-5E2] screen 9 area 2 at 0,32 effect 1: AB",
+                    "[BX-5E2] screen 9 area 0 at 0,0 size 128x16 effect 4: 一二三四五六七八九十",
+                    "[BX-5E2] screen 9 area 1 at 64,16 size 72x16 effect 1: 居中",
+                    "[BX-5E2] screen 9 area 2 at 0,32 size 128x16 effect 1: AB",
                     "[BX-5E2] screen 9 area 2 cleared",
-                    "[BX-5E2] screen 9 area 1 at 60,16 effect 1: 中",
+                    "[BX-5E2] screen 9 area 1 at 68,16 size 68x16 effect 1: 中",
+                    "[BX-5E2] screen 9 closed",
+                    "[BX-5E2] screen 9 area 0 at 0,0 size 128x16 effect 4: 一二三四五六七八九十",
+                    "[BX-5E2] screen 9 area 1 at 68,16 size 68x16 effect 1: 中",
+                    "[BX-5E2] screen 9 area 2 at 0,32 size 128x16 effect 1: .",
                     "[BX-5E2] screen 9 closed",
                 }, screens.Lines);
             }
@@ -84,19 +91,34 @@ namespace Tests
                 Params = new Led5E2Params { COMIP = "127.0.0.1" },
                 RowParams = { new Led5E2RowParams(), new Led5E2RowParams { AreaY = 16 }, new Led5E2RowParams { AreaY = 80 }, new Led5E2RowParams { AreaY = 32 } },
             };
+            LedBX6E1XP.LedBX6E1XP ownParamsBoard = new LedBX6E1XP.LedBX6E1XP
+            {
+                Params = new LedBX6E1XPParams { COMIP = "127.0.0.2" },
+                RowParams = { new LedBX6E1XPRowParams() },
+            };
+            LedBX6E1XP.LedBX6E1XP serialBoard = new LedBX6E1XP.LedBX6E1XP
+            {
+                Params = new Led5E2Params { COMIP = "COM3", TransportType = Led5E2.enumTransportType.SEND_MODE_SERIALPORT },
+            };
             using (Screens screens = new Screens())
             {
                 board.Initialize();
                 board.Open();
                 Show(board, "甲", " ", "外", "丙");
                 Show(board, "甲", " ", "外", "丙");
+                ownParamsBoard.Open();
+                Show(ownParamsBoard, "乙");
+                serialBoard.Open();
                 board.Uninitialize();
 
                 Assert.Equal(new[]
                 {
                     "[BX-6E1XP] 127.0.0.1:5005 ping",
-                    "[BX-6E1XP] 127.0.0.1:5005 area 0: 甲",
-                    "[BX-6E1XP] 127.0.0.1:5005 area 1: 丙",
+                    "[BX-6E1XP] 127.0.0.1:5005 area 0 colour 1: 甲",
+                    "[BX-6E1XP] 127.0.0.1:5005 area 1 colour 1: 丙",
+                    "[BX-6E1XP] 127.0.0.2:5005 ping",
+                    "[BX-6E1XP] 127.0.0.2:5005 area 0 colour 1: 乙",
+                    "[BX-6E1XP] COM3 search",
                 }, screens.Lines);
             }
         }
@@ -106,12 +128,19 @@ namespace Tests
         {
             using (Screens screens = new Screens())
             {
+                LedBX6E1XP.BX_DUALS_SDK.Ping_data ping = new LedBX6E1XP.BX_DUALS_SDK.Ping_data();
+                LedBX6E1XP.BX_SDK.AddScreen(2, "COM3", "127.0.0.1", 5005, ref ping);
                 LedBX6E1XP.BX_SDK.AddScreenProgramAreaPic(0, "COM3", "127.0.0.1", 5005, 2, "arrow.bmp", 12, 0, 255, 10, 0, 0, 0, 64, 32);
                 LedBX6E1XP.BX_SDK.AddScreenProgramAreaPic(1, "COM3", "", 0, 0, "arrow.bmp", 12, 0, 255, 10, 0, 0, 0, 64, 32);
 
                 Assert.Equal(0, LedBX6E1XP.BX_SDK.DeleteScreenProgram(1));
                 Assert.Equal(0, LedBX6E1XP.BX_SDK.DeleteScreen());
-                Assert.Equal(new[] { "[BX-6E1XP] 127.0.0.1:5005 area 0: picture arrow.bmp", "[BX-6E1XP] COM3 area 1: picture arrow.bmp" }, screens.Lines);
+                Assert.Equal(new[]
+                {
+                    "[BX-6E1XP] 127.0.0.1:5005 ping",
+                    "[BX-6E1XP] 127.0.0.1:5005 area 0 colour 1: picture arrow.bmp",
+                    "[BX-6E1XP] COM3 area 1 colour 1: picture arrow.bmp",
+                }, screens.Lines);
             }
         }
 

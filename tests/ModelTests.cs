@@ -28,9 +28,17 @@ namespace Tests
         [Fact]
         public void Led5E2GridModelAlignmentHasItsOwnOrder()
         {
-            Led5E2GridModel row = new Led5E2GridModel { Alignment = 1 };
+            Led5E2GridModel row = new Led5E2GridModel();
+            List<string> heard = new List<string>();
+            ((INotifyPropertyChanged)row).PropertyChanged += (sender, e) => heard.Add(e.PropertyName);
+
+            row.Alignment = 1;
+            row.ContentType = 100;
+
             Assert.Equal(1, row.AlignmentIndex);
             Assert.Equal("是", row.AlignmentText);
+            Assert.Contains("Alignment", heard);
+            Assert.Contains("ContentType", heard);
         }
 
         [Fact]

@@ -44,6 +44,15 @@ namespace Tests
             Assert.Equal("LedBX6E1XP", loaded[1].Params.ClassName);
             Assert.Equal(new[] { "总{0}", "欢迎" }, loaded[0].RowParams.Select(x => x.Text));
             Assert.Equal(16, ((Led5E2RowParams)loaded[0].RowParams[1]).AreaY);
+
+            // A board without a class name can't be stored: the save fails and the saved boards stay.
+            boards.Insert(0, new Led5E2.Led5E2 { Params = new Led5E2Params() });
+            Assert.ThrowsAny<System.Exception>(() => ScreenManager.SaveDataToDB(boards));
+            Assert.Equal(2, ScreenManager.LoadAllFromDB(1).Count);
+
+            // A board that can't be read fails the load instead of leaving a shorter list.
+            Park.Execute("update pms_screen set LedParam = 'x' where ClassName = 'LedBX6E1XP';");
+            Assert.ThrowsAny<System.Exception>(() => ScreenManager.LoadAllFromDB(1));
         }
 
         [Fact]

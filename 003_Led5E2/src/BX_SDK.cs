@@ -230,6 +230,7 @@ namespace Led5E2
 
         public static int SendAreaInfoCommand(int nScreenNo, List<int> nDYAreaIDs,List<int> deleteAreaIDs)
         {
+            int result = 0;
             if (UseDynamic)
             {
                 // Builds a comma-separated list with no trailing comma, e.g. [2, 5, 7] gives
@@ -248,10 +249,10 @@ namespace Led5E2
                     }
                 }
                 // Old areas are deleted before new area info is sent, with a short pause after the
-                // delete command; the result of the delete is not checked.
+                // delete command; a failed delete does not stop the areas from being sent.
                 if(strAreaID != "")
                 {
-                    int delResult = BX_SDK_Dynamic.SendDeleteDynamicAreasCommand(nScreenNo,0,strAreaID);
+                    result = BX_SDK_Dynamic.SendDeleteDynamicAreasCommand(nScreenNo,0,strAreaID);
                     System.Threading.Thread.Sleep(10);
                 }
 
@@ -260,15 +261,20 @@ namespace Led5E2
                 {
                     // Each area is tried at most three times, and only while the reply is 254; any
                     // other code, success or failure, ends the loop at once. The code of the last
-                    // attempt is not returned, and dynamic mode always reports 0.
+                    // attempt counts: the last failing code of the delete or any area is returned.
+                    int screenErrorCode = 0;
                     for (int j = 3; j > 0; )
                     {
-                        int screenErrorCode = BX_SDK_Dynamic.SendDynamicAreasInfoCommand(nScreenNo,0, nDYAreaIDs[i] + "");
+                        screenErrorCode = BX_SDK_Dynamic.SendDynamicAreasInfoCommand(nScreenNo,0, nDYAreaIDs[i] + "");
                         if (screenErrorCode != 254)
                             break;
                         --j;
 
                         System.Threading.Thread.Sleep(10);
+                    }
+                    if (screenErrorCode != 0)
+                    {
+                        result = screenErrorCode;
                     }
                     // 添加延时发区
                     System.Threading.Thread.Sleep(10);
@@ -290,7 +296,7 @@ namespace Led5E2
                 return screenErrorCode;
             }
 
-            return 0;
+            return result;
         }
 
         /// <summary>

@@ -21,8 +21,8 @@ namespace Led5E2
 
         //用于设置字体的颜色
         public static readonly int COLOR_RED = 0xff;
-        public static readonly int COLOR_GREEN =  0xffff;
-        public static readonly int COLOR_YELLOW = 0xff00;
+        public static readonly int COLOR_GREEN =  0xff00;
+        public static readonly int COLOR_YELLOW = 0xffff;
         public override void Initialize()
         {
             // hasInit is static, so the SDK is set up once for all instances of this class.
@@ -147,26 +147,29 @@ namespace Led5E2
 
                     string sendText = text;
                     int sendAreaX = rowParam.AreaX;
+                    int sendAreaWidth = rowParam.AreaWidth;
 
-                    // For centred rows, the area X is shifted right by half the spare width. The
-                    // text width is estimated as (FontSize / 2 + 1.5) px per character, using
-                    // integer division on FontSize. With FontSize 12, AreaWidth 128, AreaX 0 and 4
-                    // characters, that gives 7.5 * 4 = 30, so X moves by (128 - 30) / 2 = 49. If
-                    // the text does not fit, X is left unchanged.
+                    // For centred rows, the area X is shifted right by half the spare width and the
+                    // width shrinks by as much, so the area keeps its right edge. The text width is
+                    // estimated as (FontSize / 2 + 1.5) px per character, using integer division on
+                    // FontSize. With FontSize 12, AreaWidth 128 and 4 characters, that gives
+                    // 7.5 * 4 = 30, so X moves by (128 - 30) / 2 = 49 and the width is 79. If the
+                    // text does not fit, the area is left unchanged.
                     if (BX_SDK.UseDynamic && rowParam.Alignment == 1)
                     {
-                        int avaliabledWidth = rowParam.AreaWidth - rowParam.AreaX;
+                        int avaliabledWidth = rowParam.AreaWidth;
                         int textWidth = (int)((rowParam.FontSize / 2 + 1.5) * sendText.Length);
                         if(avaliabledWidth > textWidth)
                         {
                             sendAreaX += (avaliabledWidth - textWidth) / 2;
+                            sendAreaWidth -= (avaliabledWidth - textWidth) / 2;
                         }
 
                         PartialViewInterface.Utils.LogHelper.CommLogger.Info("avaliabledWidth:" + avaliabledWidth.ToString() + "textWidth:" + textWidth.ToString() + "sendAreaX:" + sendAreaX.ToString());
                     }
 
 
-                    BX_SDK.AddScreenProgramBmpTextArea(param.ScreenNo, areaNumber, sendAreaX, rowParam.AreaY, rowParam.AreaWidth, rowParam.AreaHeight);
+                    BX_SDK.AddScreenProgramBmpTextArea(param.ScreenNo, areaNumber, sendAreaX, rowParam.AreaY, sendAreaWidth, rowParam.AreaHeight);
 
                     BX_SDK.AddScreenProgramAreaBmpTextText(param.ScreenNo, areaNumber, sendText, 1, 0, rowParam.FontName,
                        rowParam.FontSize, 0, rowParam.FontColor, stunt, rowParam.RunSpeed, rowParam.ShowTime);
@@ -223,7 +226,11 @@ namespace Led5E2
             // list after the call, the next comparison sees the changed contents.
             lastRows = rows;
 
-            BX_SDK.SendAreaInfoCommand(param.ScreenNo, updateAreaNum, closeAreaNum);
+            if (BX_SDK.SendAreaInfoCommand(param.ScreenNo, updateAreaNum, closeAreaNum) != 0)
+            {
+                // Not shown: the next call sends these rows again.
+                lastRows = new List<string>();
+            }
 
         }
 #pragma warning restore 0618
@@ -235,6 +242,8 @@ namespace Led5E2
             if (hasInit)
             {
                 BX_SDK.DeleteScreen(param.ScreenNo);
+                // A screen added again by Open shows nothing yet, so the next Show sends every row.
+                lastRows = new List<string>();
 
 
                 // The server for this transport type is stopped only when some entry was recorded

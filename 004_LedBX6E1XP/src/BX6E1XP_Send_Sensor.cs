@@ -245,10 +245,12 @@ namespace LedBX6E1XP
 			if (nSendMode == 2)
 			{
 				bxDual_cmd_ofsStartFileTransf(pSocketIP, nSocketPort);
-				// Over TCP, a nonzero result from the first write returns at once. End transfer is
-				// then never sent, and the program buffer is never freed.
-				if (bxDual_cmd_ofsWriteFile(pSocketIP, nSocketPort, program.dfileName, program.dfileType, program.dfileLen, 1, program.dfileAddre) != 0) { return; }
-				bxDual_cmd_ofsWriteFile(pSocketIP, nSocketPort, program.fileName, program.fileType, program.fileLen, 1, program.fileAddre);
+				// Over TCP, a nonzero result from the first write skips the second. End transfer is
+				// still sent, and the program buffer is still freed.
+				if (bxDual_cmd_ofsWriteFile(pSocketIP, nSocketPort, program.dfileName, program.dfileType, program.dfileLen, 1, program.dfileAddre) == 0)
+				{
+					bxDual_cmd_ofsWriteFile(pSocketIP, nSocketPort, program.fileName, program.fileType, program.fileLen, 1, program.fileAddre);
+				}
 				bxDual_cmd_ofsEndFileTransf(pSocketIP, nSocketPort);
 			}
 			else if (nSendMode == 0)

@@ -108,8 +108,8 @@ namespace LedBX6E1XP
 
 			/*=======================================================================*/
 			byte[] fontname_gb2312 = Encoding.GetEncoding("GBK").GetBytes("宋体");
-			// These HGlobal copies are never passed to the library or freed. The calls below use
-			// the byte arrays directly.
+			// These HGlobal copies are never passed to the library and are freed at the end. The
+			// calls below use the byte arrays directly.
 			IntPtr font = Marshal.AllocHGlobal(fontname_gb2312.Length);
 			Marshal.Copy(fontname_gb2312, 0, font, fontname_gb2312.Length);
 			// The Thai text is encoded as GBK, and characters GBK cannot represent become the
@@ -147,10 +147,12 @@ namespace LedBX6E1XP
 			if (nSendMode == 2)
 			{
 				bxDual_cmd_ofsStartFileTransf(pSocketIP, nSocketPort);
-				// Same early return as in the sensor method: on failure the transfer is left open
-				// and the buffer is not freed.
-				if (bxDual_cmd_ofsWriteFile(pSocketIP, nSocketPort, program.dfileName, program.dfileType, program.dfileLen, 1, program.dfileAddre)!=0) { return; }
-				bxDual_cmd_ofsWriteFile(pSocketIP, nSocketPort, program.fileName, program.fileType, program.fileLen, 1, program.fileAddre);
+				// As in the sensor method: on failure the second write is skipped, and the transfer is
+				// still ended and the buffers freed.
+				if (bxDual_cmd_ofsWriteFile(pSocketIP, nSocketPort, program.dfileName, program.dfileType, program.dfileLen, 1, program.dfileAddre)==0)
+				{
+					bxDual_cmd_ofsWriteFile(pSocketIP, nSocketPort, program.fileName, program.fileType, program.fileLen, 1, program.fileAddre);
+				}
 				bxDual_cmd_ofsEndFileTransf(pSocketIP, nSocketPort);
 			}
 			else if (nSendMode == 0)
@@ -161,6 +163,8 @@ namespace LedBX6E1XP
 				bxDual_cmd_uart_ofsEndFileTransf(pCom, 2);
 			}
 			bxDual_program_freeBuffer_G6(ref program);
+			Marshal.FreeHGlobal(font);
+			Marshal.FreeHGlobal(contents);
 		}
 
 
@@ -372,8 +376,9 @@ namespace LedBX6E1XP
             /*=======================================================================*/
 
             bxDual_program_picturesAreaChangeTxt_G6(programNo, strTXT, ref pageHeader);
-            // This overwrites the first bundle without freeing it. Only the second bundle is
-            // released at the end.
+            // The first bundle is released before the second is built; the second is released at
+            // the end.
+            bxDual_program_freeBuffer_G6(ref program);
             program = new EQprogram_G6();
             bxDual_program_IntegrateProgramFile_G6(ref program);
 
@@ -396,6 +401,9 @@ namespace LedBX6E1XP
             // program to still exist.
             bxDual_program_deleteProgram_G6();
             bxDual_program_freeBuffer_G6(ref program);
+            Marshal.FreeHGlobal(strFontname);
+            Marshal.FreeHGlobal(strTmp);
+            Marshal.FreeHGlobal(strTXT);
         }
 	}
 }

@@ -12,6 +12,10 @@ namespace LedBX6E1XP
     private const int Bx_6E1 = 84;
     private static bool isInitialed = false;
     private static BX_SDK_Static.CallBack _callBack;
+    /// <summary>
+    /// The colour of the last screen that AddScreen asked for; text and pictures are sent with it.
+    /// </summary>
+    private static BX_DUALS_SDK.E_ScreenColor_G56 screenColor = BX_DUALS_SDK.E_ScreenColor_G56.eSCREEN_COLOR_DOUBLE;
 
     public bool IsInitialed()
     {
@@ -24,22 +28,26 @@ namespace LedBX6E1XP
         return;
       try
       {
-        // The lock only covers calls that reach this point together. Two callers can both see
-        // isInitialed as false before either takes the lock, so bxDual_InitSdk can run twice.
+        // Two callers can both see isInitialed as false before either takes the lock, so the flag
+        // is checked again inside it and bxDual_InitSdk runs once.
         lock (dicYBControllers)
         {
+          if (isInitialed)
+            return;
           BX_DUALS_SDK.bxDual_InitSdk();
           isInitialed = true;
         }
       }
       catch (Exception)
       {
+        throw;
       }
     }
 
     public static void Uninitialize()
     {
       BX_DUALS_SDK.bxDual_ReleaseSdk();
+      isInitialed = false;
     }
 
     public static int StartServer(int nSendMode, string pServerIP, int nServerPort)
@@ -64,11 +72,12 @@ namespace LedBX6E1XP
       byte[] ipBytes = Encoding.GetEncoding("GBK").GetBytes(pSocketIP);
       ushort nIPPort = (ushort) nSocketPort;
       byte[] comBytes = Encoding.GetEncoding("GBK").GetBytes(pCom);
-      // Mode 2 pings over TCP and mode 1 searches over serial. Any other mode leaves data as the
-      // caller passed it, and the colour mapping below then works on that.
+      // Mode 2 pings over TCP and mode 0 searches over serial, as enumTransportType numbers them.
+      // Any other mode leaves data as the caller passed it, and the colour mapping below then
+      // works on that.
       if (nSendMode == 2)
         BX_DUALS_SDK.bxDual_cmd_tcpPing(ipBytes, nIPPort, ref data);
-      else if (nSendMode == 1)
+      else if (nSendMode == 0)
         BX_DUALS_SDK.bxDual_cmd_uart_searchController(ref data, comBytes);
       byte color;
       // Maps the controller's reported colour value to the SDK screen colour: 1 gives 1, 3 gives
@@ -82,8 +91,9 @@ namespace LedBX6E1XP
       else
         color = (byte) 4;
       // This sets the SDK's screen parameters rather than anything per screen, so the last
-      // AddScreen call decides the colour for later program building.
-      BX_DUALS_SDK.bxDual_program_setScreenParams_G56((BX_DUALS_SDK.E_ScreenColor_G56) color, data.ControllerType, BX_DUALS_SDK.E_DoubleColorPixel_G56.eDOUBLE_COLOR_PIXTYPE_1);
+      // AddScreen call decides the colour for later program building and sending.
+      screenColor = (BX_DUALS_SDK.E_ScreenColor_G56) color;
+      BX_DUALS_SDK.bxDual_program_setScreenParams_G56(screenColor, data.ControllerType, BX_DUALS_SDK.E_DoubleColorPixel_G56.eDOUBLE_COLOR_PIXTYPE_1);
       return 0;
     }
 
@@ -192,13 +202,12 @@ namespace LedBX6E1XP
       // The serial baud setting is fixed at the SDK code 2 for every serial send.
       byte baudRate = (byte) 2;
       int result = -1;
-      byte[] fontNameBytes = Encoding.GetEncoding("GBK").GetBytes(pFontName);
-      // These AllocHGlobal buffers are never freed in this method, so each call holds its font and
-      // text memory.
+      byte[] fontNameBytes = Encoding.GetEncoding("GBK").GetBytes(pFontName + "\0");
+      // These AllocHGlobal buffers are freed before this method returns.
       IntPtr fontNamePtr = Marshal.AllocHGlobal(fontNameBytes.Length);
       Marshal.Copy(fontNameBytes, 0, fontNamePtr, fontNameBytes.Length);
-      // The text is sent null-terminated because the native side reads it as a C string. The font
-      // name buffer is copied without a terminator.
+      // The text and the font name are sent null-terminated because the native side reads them as
+      // C strings.
       byte[] textBytes = Encoding.GetEncoding("GBK").GetBytes(pText + "\0");
       IntPtr textPtr = Marshal.AllocHGlobal(textBytes.Length);
       Marshal.Copy(textBytes, 0, textPtr, textBytes.Length);
@@ -231,8 +240,8 @@ namespace LedBX6E1XP
       areaSet.AreaHeight = (ushort) areaHeight;
       areaSet.BackGroundFlag = (byte) 0;
       // The text is first added to the SDK's in-memory program and then integrated into program
-      // file data. The serial branch uses that file data. Each later call overwrites result, so
-      // only the last step's status is returned.
+      // file data. The serial branch uses that file data. Each later call overwrites result, but
+      // over TCP the first failing step's status is returned.
       result = BX_DUALS_SDK.bxDual_program_picturesAreaAddTxt_G6((ushort) areaId, textBytes, fontNameBytes, ref pageHeader);
       BX_DUALS_SDK.EQprogram_G6 program = new BX_DUALS_SDK.EQprogram_G6();
       result = BX_DUALS_SDK.bxDual_program_IntegrateProgramFile_G6(ref program);
@@ -242,10 +251,10 @@ namespace LedBX6E1XP
       if (nSendMode == 2)
       {
         result = BX_DUALS_SDK.bxDual_cmd_ofsStartFileTransf(ipBytes, nIPPort);
-        // The TCP path always sends with the double-colour setting, whatever colour AddScreen
-        // configured.
-        result = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaTxtDetails_6G(ipBytes, nIPPort, BX_DUALS_SDK.E_ScreenColor_G56.eSCREEN_COLOR_DOUBLE, (byte) areaId, ref areaSet, ref pageHeader, fontNamePtr, textPtr);
-        result = BX_DUALS_SDK.bxDual_cmd_ofsEndFileTransf(ipBytes, nIPPort);
+        // The TCP path sends with the colour that AddScreen configured.
+        int sendResult = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaTxtDetails_6G(ipBytes, nIPPort, screenColor, (byte) areaId, ref areaSet, ref pageHeader, fontNamePtr, textPtr);
+        int endResult = BX_DUALS_SDK.bxDual_cmd_ofsEndFileTransf(ipBytes, nIPPort);
+        result = result != 0 ? result : sendResult != 0 ? sendResult : endResult;
       }
       else if (nSendMode == 0)
       {
@@ -254,6 +263,9 @@ namespace LedBX6E1XP
         result = BX_DUALS_SDK.bxDual_cmd_uart_ofsWriteFile(comBytes, baudRate, program.fileName, program.fileType, program.fileLen, (byte) 1, program.fileAddre);
         result = BX_DUALS_SDK.bxDual_cmd_uart_ofsEndFileTransf(comBytes, baudRate);
       }
+      BX_DUALS_SDK.bxDual_program_freeBuffer_G6(ref program);
+      Marshal.FreeHGlobal(fontNamePtr);
+      Marshal.FreeHGlobal(textPtr);
       return result;
     }
 
@@ -279,8 +291,8 @@ namespace LedBX6E1XP
       byte[] comBytes = Encoding.GetEncoding("GBK").GetBytes(pCom);
       byte baudRate = (byte) 2;
       int result = -1;
-      // The picture file name is null-terminated and copied to unmanaged memory, which is not
-      // released here.
+      // The picture file name is null-terminated and copied to unmanaged memory, which is released
+      // before this method returns.
       byte[] fileNameBytes = Encoding.GetEncoding("GBK").GetBytes(szFileName + "\0");
       IntPtr fileNamePtr = Marshal.AllocHGlobal(fileNameBytes.Length);
       Marshal.Copy(fileNameBytes, 0, fileNamePtr, fileNameBytes.Length);
@@ -308,9 +320,10 @@ namespace LedBX6E1XP
       // The picture is sent only for mode 2 (TCP) and mode 0 (serial). For other modes nothing is
       // sent and -1 is returned.
       if (nSendMode == 2)
-        result = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaPic_6G(ipBytes, nIPPort, BX_DUALS_SDK.E_ScreenColor_G56.eSCREEN_COLOR_DOUBLE, (byte) areaId, (ushort) areaX, (ushort) areaY, (ushort) areaWidth, (ushort) areaHeight, ref pageSet, fileNamePtr);
+        result = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaPic_6G(ipBytes, nIPPort, screenColor, (byte) areaId, (ushort) areaX, (ushort) areaY, (ushort) areaWidth, (ushort) areaHeight, ref pageSet, fileNamePtr);
       else if (nSendMode == 0)
-        result = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaPic_6G_Serial(comBytes, baudRate, BX_DUALS_SDK.E_ScreenColor_G56.eSCREEN_COLOR_DOUBLE, (byte) areaId, (ushort) areaX, (ushort) areaY, (ushort) areaWidth, (ushort) areaHeight, ref pageSet, fileNamePtr);
+        result = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaPic_6G_Serial(comBytes, baudRate, screenColor, (byte) areaId, (ushort) areaX, (ushort) areaY, (ushort) areaWidth, (ushort) areaHeight, ref pageSet, fileNamePtr);
+      Marshal.FreeHGlobal(fileNamePtr);
       return result;
     }
 

@@ -36,15 +36,20 @@ namespace LedBX6E1XP
         public static readonly int COLOR_RED = 0xFF;
 
         
-        public static readonly int COLOR_GREEN = 0xFFFF;
+        public static readonly int COLOR_GREEN = 0xFF00;
 
         
-        public static readonly int COLOR_YELLOW = 0xFF00;
+        public static readonly int COLOR_YELLOW = 0xFFFF;
         #endregion
 
         // 全局是否已经初始化完成
         // 在发送文本的时候，这个库不支持多线程状态去访问
         private static bool _HasInit = false;
+
+        /// <summary>
+        /// Taken around every send, by all instances, because the SDK is one for the process.
+        /// </summary>
+        private static readonly object _SdkLock = new object();
 
         /// <summary>
         /// Shared by all instances, like the init flag.
@@ -84,7 +89,8 @@ namespace LedBX6E1XP
         /// </summary>
         public override void Open()
         {
-            Led5E2Params lp = (Led5E2Params)Params;
+            // This driver's own params are read the way ScreenManager stores every board.
+            Led5E2Params lp = Params as Led5E2Params ?? JsonHelper.DeserializeObject<Led5E2Params>(JsonHelper.SerializeObject(Params));
             var rs = RowParams;
             
             string strCom = "";
@@ -113,7 +119,7 @@ namespace LedBX6E1XP
             int port = 0;
             int iControlType = 0;
 
-            Led5E2Params lp = (Led5E2Params)Params;
+            Led5E2Params lp = Params as Led5E2Params ?? JsonHelper.DeserializeObject<Led5E2Params>(JsonHelper.SerializeObject(Params));
 
             // Rows are matched to settings by position, so this list needs at least as many
             // entries as rows has for the show type and condition, or the cast loop throws.
@@ -146,6 +152,7 @@ namespace LedBX6E1XP
                 }
             }
 
+            bool allSent = true;
             List<int> indexListAdd = new List<int>();
             List<int> indexListRemove = new List<int>();
             // Counts only rows that are actually sent, so blank rows are skipped and the area
@@ -153,7 +160,7 @@ namespace LedBX6E1XP
             int row = 0;
             for (int i = 0; i < rows.Count; i++)
             {
-                Led5E2RowParams lrp = (Led5E2RowParams)runes[i];
+                Led5E2RowParams lrp = runes[i] as Led5E2RowParams ?? JsonHelper.DeserializeObject<Led5E2RowParams>(JsonHelper.SerializeObject(runes[i]));
 
                 string text = rows[i];
 
@@ -191,9 +198,9 @@ namespace LedBX6E1XP
                     }
                     var str = text;
                     // The SDK cannot be called from several threads; if the lock is not taken
-                    // within 5 s the row is skipped silently, but the add/remove bookkeeping below
-                    // still runs.
-                    if (Monitor.TryEnter(this, 5000))
+                    // within 5 s the row is skipped, but the add/remove bookkeeping below still
+                    // runs, and these rows are not kept as shown.
+                    if (Monitor.TryEnter(_SdkLock, 5000))
                     {
                         try
                         {
@@ -217,12 +224,17 @@ namespace LedBX6E1XP
                         catch (Exception ex)
                         {
                             LogHelper.CommLogger.Info("显示屏：添加屏幕异常：" + ex.ToString());
+                            allSent = false;
                         }
                         finally
                         {
                             // Runs after the continue above too, so the lock is always released.
-                            Monitor.Exit(this);
+                            Monitor.Exit(_SdkLock);
                         }
+                    }
+                    else
+                    {
+                        allSent = false;
                     }
 
                     // 上次没有，或上次这一行没有内容，这一次有内容，只添加
@@ -270,7 +282,7 @@ namespace LedBX6E1XP
             }
 
             // 缓存本次显示的内容
-            _lastRows = rows;
+            _lastRows = allSent ? rows : new List<string>();
         }
 
         public override void Close()

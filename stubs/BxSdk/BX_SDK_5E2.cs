@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public static class BX_SDK_Dynamic
 {
     /// <summary>
-    /// Screen number to its areas: each area's place ("at X,Y") and content.
+    /// Screen number to its areas: each area's place ("at X,Y size WxH") and content.
     /// </summary>
     private static readonly Dictionary<int, Dictionary<int, string[]>> screens = new Dictionary<int, Dictionary<int, string[]>>();
 
@@ -40,7 +40,7 @@ public static class BX_SDK_Dynamic
         int nPlayImmediately, int nAreaX, int nAreaY, int nAreaWidth, int nAreaHeight, int nAreaFMode, int nAreaFLine, int nAreaFColor,
         int nAreaFStunt, int nAreaFRunSpeed, int nAreaFMoveStep)
     {
-        Area(nScreenNo)[nDYAreaID] = new[] { "at " + nAreaX + "," + nAreaY, "" };
+        Area(nScreenNo)[nDYAreaID] = new[] { "at " + nAreaX + "," + nAreaY + " size " + nAreaWidth + "x" + nAreaHeight, "" };
         return 0;
     }
 

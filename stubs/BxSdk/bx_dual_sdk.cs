@@ -354,21 +354,21 @@ namespace BX_DUALS_SDK
         public static int bxDual_dynamicArea_AddAreaTxtDetails_6G(byte[] ip, ushort port, E_ScreenColor_G56 color, byte areaID,
             ref EQareaHeader_G6 areaHeader, ref EQpageHeader_G6 pheader, IntPtr fontName, IntPtr str)
         {
-            Console.WriteLine("[BX-6E1XP] " + gbk.GetString(ip) + ":" + port + " area " + areaID + ": " + gbk.GetString(CString(str)));
+            Console.WriteLine("[BX-6E1XP] " + gbk.GetString(ip) + ":" + port + " area " + areaID + " colour " + (int)color + ": " + gbk.GetString(CString(str)));
             return 0;
         }
 
         public static int bxDual_dynamicArea_AddAreaPic_6G(byte[] ip, ushort port, E_ScreenColor_G56 color, byte areaID, ushort x, ushort y,
             ushort width, ushort height, ref EQpageHeader_G6 pheader, IntPtr picPath)
         {
-            Console.WriteLine("[BX-6E1XP] " + gbk.GetString(ip) + ":" + port + " area " + areaID + ": picture " + gbk.GetString(CString(picPath)));
+            Console.WriteLine("[BX-6E1XP] " + gbk.GetString(ip) + ":" + port + " area " + areaID + " colour " + (int)color + ": picture " + gbk.GetString(CString(picPath)));
             return 0;
         }
 
         public static int bxDual_dynamicArea_AddAreaPic_6G_Serial(byte[] com, byte baudRate, E_ScreenColor_G56 color, byte areaID, ushort x, ushort y,
             ushort width, ushort height, ref EQpageHeader_G6 pheader, IntPtr picPath)
         {
-            Console.WriteLine("[BX-6E1XP] " + gbk.GetString(com) + " area " + areaID + ": picture " + gbk.GetString(CString(picPath)));
+            Console.WriteLine("[BX-6E1XP] " + gbk.GetString(com) + " area " + areaID + " colour " + (int)color + ": picture " + gbk.GetString(CString(picPath)));
             return 0;
         }
 

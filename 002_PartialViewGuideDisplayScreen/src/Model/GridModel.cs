@@ -12,7 +12,7 @@ namespace PartialViewGuideDisplayScreen.Model
     {
         #region >>> 定义INotifyPropertyChanged <<<
         public event PropertyChangedEventHandler PropertyChanged;
-        private void OnPropertyChanged(string propertyName)
+        protected void OnPropertyChanged(string propertyName)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }

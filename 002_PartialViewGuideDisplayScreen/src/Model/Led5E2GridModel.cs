@@ -11,13 +11,13 @@ namespace PartialViewGuideDisplayScreen.Model
     {
         #region >>> 定义INotifyPropertyChanged <<<
         /// <summary>
-        /// This hides GridModel's event, and the interface maps to it. Setters inherited from
-        /// GridModel raise only the base event.
+        /// The interface maps to this event, which hands its handlers on to GridModel's event, so
+        /// they hear the setters of both classes.
         /// </summary>
-        public new event PropertyChangedEventHandler PropertyChanged;
+        public new event PropertyChangedEventHandler PropertyChanged { add { base.PropertyChanged += value; } remove { base.PropertyChanged -= value; } }
         private new void OnPropertyChanged(string propertyName)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            base.OnPropertyChanged(propertyName);
         }
         #endregion
 

@@ -25,8 +25,7 @@ namespace PartialViewGuideDisplayScreen.Service
         private Thread pollThread; //轮询数据库线程
 
         /// <summary>
-        /// Guards only the swap of the peddingList1 reference; the shared list is copied out and
-        /// replaced whole, never changed in place.
+        /// Guards the shared list: each read, change and store back of it runs under this lock.
         /// </summary>
         private object lockobj = new object(); //锁对象
 
@@ -252,38 +251,41 @@ namespace PartialViewGuideDisplayScreen.Service
         /// <param name="cmds"></param>
         private void AddCMD(List<LedCMD> cmds)
         {
-            List<LedCMD> peddingList = GetPeddingList();
-            foreach (LedCMD ledCMD in cmds)
+            lock (lockobj)
             {
-                if (ledCMD == null)
+                List<LedCMD> peddingList = GetPeddingList();
+                foreach (LedCMD ledCMD in cmds)
                 {
-                    continue;
-                }
-                if (ledCMD is FreeplaceInfo)
-                {
-                    FreeplaceInfo freeplaceInfo = (FreeplaceInfo)ledCMD;
-                    // The cache is updated when the command is queued, so the redraw in
-                    // ShowFreeTimeInfo sees the newest counts even if this command is merged away
-                    // or expires. Slot 0 holds the total, slot 1 the area's own count; a new area
-                    // starts at 0, 0.
-                    if (!FreeplaceInfo.CachedFreeplace.ContainsKey(freeplaceInfo.AreaName))
+                    if (ledCMD == null)
                     {
-                        FreeplaceInfo.CachedFreeplace[freeplaceInfo.AreaName] = new int[2];
+                        continue;
                     }
+                    if (ledCMD is FreeplaceInfo)
+                    {
+                        FreeplaceInfo freeplaceInfo = (FreeplaceInfo)ledCMD;
+                        // The cache is updated when the command is queued, so the redraw in
+                        // ShowFreeTimeInfo sees the newest counts even if this command is merged away
+                        // or expires. Slot 0 holds the total, slot 1 the area's own count; a new area
+                        // starts at 0, 0.
+                        if (!FreeplaceInfo.CachedFreeplace.ContainsKey(freeplaceInfo.AreaName))
+                        {
+                            FreeplaceInfo.CachedFreeplace[freeplaceInfo.AreaName] = new int[2];
+                        }
 
-                    int[] freePlace = FreeplaceInfo.CachedFreeplace[freeplaceInfo.AreaName];
-                    if (freeplaceInfo.Freeplace >= 0)
-                    {
-                        freePlace[0] = freeplaceInfo.Freeplace;
+                        int[] freePlace = FreeplaceInfo.CachedFreeplace[freeplaceInfo.AreaName];
+                        if (freeplaceInfo.Freeplace >= 0)
+                        {
+                            freePlace[0] = freeplaceInfo.Freeplace;
+                        }
+                        if (freeplaceInfo.SubFreeplace >= 0)
+                        {
+                            freePlace[1] = freeplaceInfo.SubFreeplace;
+                        }
                     }
-                    if (freeplaceInfo.SubFreeplace >= 0)
-                    {
-                        freePlace[1] = freeplaceInfo.SubFreeplace;
-                    }
+                    peddingList.Add(ledCMD);
                 }
-                peddingList.Add(ledCMD);
+                SetPeddingList(peddingList);
             }
-            SetPeddingList(peddingList);
         }
 
         /// <summary>
@@ -360,70 +362,75 @@ namespace PartialViewGuideDisplayScreen.Service
                     LedCMD ledCMD = null;
 
                     //处理等待队列
-                    List<LedCMD> peddingList = GetPeddingList();
-                    if (peddingList.Count > 0)
+                    // The queue is read, changed and stored back under the lock, so commands that
+                    // other threads add meanwhile are kept; the waits give the lock up.
+                    lock (lockobj)
                     {
-                        if (TimeOutX % 10 == 0)
+                        List<LedCMD> peddingList = GetPeddingList();
+                        if (peddingList.Count > 0)
                         {
-                            LogHelper.CommLogger.Info("FreeTime Continue已返回：" + TimeOutX);
-                        }
-                        if (TimeOut % 10 == 0)
-                        {
-                            LogHelper.CommLogger.Info("PenddingTime Continue已返回：" + TimeOut);
-                        }
-                        ledCMD = peddingList[0];
-                        if (ledCMD == null)
-                        {
-                            LogHelper.CommLogger.Info("显示屏-Row 271:ledCMD为空,后续可能不发送");
-                            Thread.Sleep(1000);
-                            continue;
-                        }
-                        peddingList.RemoveAt(0);
-                        // Collapses every queued command of the same type for the same board into
-                        // the newest one; the list is stored back before the expiry and throttle
-                        // checks, so the merged duplicates are gone either way.
-                        ledCMD = GetRecentCMD(peddingList, ledCMD);
-                        SetPeddingList(peddingList);
-
-                        // Expiry is measured from the PenddingTime of the newest command of its
-                        // kind.
-                        TimeSpan ts1 = DateTime.Now - ledCMD.PenddingTime;
-                        if (ts1.TotalSeconds > maxsurvivalTime)
-                        {
-                            TimeOut++;
-                            continue;
-                        }
-                        AbsLed dispLedForPenddingTime = ledCMD.Target as AbsLed;
-                        // LastLedCMD is set only by ShowFreeTimeInfo, so both this throttle and
-                        // the refresh interval count from the last full redraw, not from a
-                        // free-space update.
-                        if (dispLedForPenddingTime.LastLedCMD != null)
-                        {
-                            TimeSpan pendingTime = DateTime.Now - dispLedForPenddingTime.LastLedCMD.ExecuteTime;
-                            //发送时间间隔不合理的处理
-                            if (pendingTime.TotalSeconds <= minIntervalTime)
+                            if (TimeOutX % 10 == 0)
                             {
-                                // Requeued at the tail; the next pass merges it again with any
-                                // newer duplicates.
-                                peddingList.Add(ledCMD);
-                                SetPeddingList(peddingList);
-                                TimeOutX++;
+                                LogHelper.CommLogger.Info("FreeTime Continue已返回：" + TimeOutX);
+                            }
+                            if (TimeOut % 10 == 0)
+                            {
+                                LogHelper.CommLogger.Info("PenddingTime Continue已返回：" + TimeOut);
+                            }
+                            ledCMD = peddingList[0];
+                            if (ledCMD == null)
+                            {
+                                LogHelper.CommLogger.Info("显示屏-Row 271:ledCMD为空,后续可能不发送");
+                                Monitor.Wait(lockobj, 1000);
                                 continue;
                             }
+                            peddingList.RemoveAt(0);
+                            // Collapses every queued command of the same type for the same board into
+                            // the newest one; the list is stored back before the expiry and throttle
+                            // checks, so the merged duplicates are gone either way.
+                            ledCMD = GetRecentCMD(peddingList, ledCMD);
+                            SetPeddingList(peddingList);
+
+                            // Expiry is measured from the PenddingTime of the newest command of its
+                            // kind.
+                            TimeSpan ts1 = DateTime.Now - ledCMD.PenddingTime;
+                            if (ts1.TotalSeconds > maxsurvivalTime)
+                            {
+                                TimeOut++;
+                                continue;
+                            }
+                            AbsLed dispLedForPenddingTime = ledCMD.Target as AbsLed;
+                            // LastLedCMD is set only by ShowFreeTimeInfo, so both this throttle and
+                            // the refresh interval count from the last full redraw, not from a
+                            // free-space update.
+                            if (dispLedForPenddingTime.LastLedCMD != null)
+                            {
+                                TimeSpan pendingTime = DateTime.Now - dispLedForPenddingTime.LastLedCMD.ExecuteTime;
+                                //发送时间间隔不合理的处理
+                                if (pendingTime.TotalSeconds <= minIntervalTime)
+                                {
+                                    // Requeued at the tail; the next pass merges it again with any
+                                    // newer duplicates.
+                                    peddingList.Add(ledCMD);
+                                    SetPeddingList(peddingList);
+                                    TimeOutX++;
+                                    continue;
+                                }
+                            }
+                            TimeOutX = 0;
+                            TimeOut = 0;
+                            if (!isRunning)
+                            {
+                                LogHelper.CommLogger.Info("显示屏-isRunning为false,发送线程停止");
+                                break;
+                            }
                         }
-                        TimeOutX = 0;
-                        TimeOut = 0;
-                        if (!isRunning)
+                        else
                         {
-                            LogHelper.CommLogger.Info("显示屏-isRunning为false,发送线程停止");
-                            break;
+                            // An empty queue adds 10 s to the 0.5 s wait, so new commands can wait
+                            // about that long before being picked up.
+                            Monitor.Wait(lockobj, 10000);
                         }
-                    }
-                    else
-                    {
-                        // An empty queue adds 10 s to the 0.5 s wait, so new commands can wait
-                        // about that long before being picked up.
-                        Thread.Sleep(10000);
                     }
                     if (ledCMD != null)
                     {
@@ -481,10 +488,8 @@ namespace PartialViewGuideDisplayScreen.Service
                     }
                     if (freeTimeInfoList.Any())
                     {
-                        // peddingList is the snapshot taken at the top of this pass, already
-                        // without the command just sent.
-                        peddingList.AddRange(freeTimeInfoList);
-                        SetPeddingList(peddingList);
+                        // Added to the queue as it is now, with what came in during the send.
+                        AddCMD(freeTimeInfoList);
                     }
                 }
                 catch (AccessViolationException ex)

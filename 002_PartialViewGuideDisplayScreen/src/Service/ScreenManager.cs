@@ -4,6 +4,7 @@ using Screen;
 using PartialViewGuideDisplayScreen.Model;
 using MySql.Data.MySqlClient;
 using System.Data;
+using System.Transactions;
 using PartialViewInterface.Utils;
 using PartialViewInterface;
 
@@ -70,9 +71,10 @@ namespace PartialViewGuideDisplayScreen.Service
             }
             catch (Exception ex)
             {
-                // Only the message is logged. Screens built before the failure stay in the
-                // returned list.
+                // The message is logged and the failure goes on to the caller, so no partial list
+                // of screens is taken for the whole plan.
                 LogHelper.CommLogger.Error(ex.Message);
+                throw;
             }
 
             return Leds;
@@ -86,19 +88,26 @@ namespace PartialViewGuideDisplayScreen.Service
         {
             try
             {
-                // Screens are always saved under plan 1.
-                int PlanID = 1;
-                //---先删除
-                DeleteAllScreen(PlanID);
-                //----添加Led屏及其行
-                foreach (var item in Leds)
+                // The delete and the inserts commit together: a failure rolls them all back, so the
+                // screens saved before stay, and goes on to the caller.
+                using (TransactionScope scope = new TransactionScope())
                 {
-                    AddScreen(PlanID, item);
+                    // Screens are always saved under plan 1.
+                    int PlanID = 1;
+                    //---先删除
+                    DeleteAllScreen(PlanID);
+                    //----添加Led屏及其行
+                    foreach (var item in Leds)
+                    {
+                        AddScreen(PlanID, item);
+                    }
+                    scope.Complete();
                 }
             }
             catch (Exception ex)
             {
                 LogHelper.CommLogger.Error(ex.Message);
+                throw;
             }
         }
 
