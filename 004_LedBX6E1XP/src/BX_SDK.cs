@@ -40,6 +40,7 @@ namespace LedBX6E1XP
       }
       catch (Exception)
       {
+        // A failed start goes on to the caller, so no one takes the SDK as started.
         throw;
       }
     }
@@ -240,8 +241,8 @@ namespace LedBX6E1XP
       areaSet.AreaHeight = (ushort) areaHeight;
       areaSet.BackGroundFlag = (byte) 0;
       // The text is first added to the SDK's in-memory program and then integrated into program
-      // file data. The serial branch uses that file data. Each later call overwrites result, but
-      // over TCP the first failing step's status is returned.
+      // file data. The serial branch uses that file data. Each later call overwrites result; over
+      // TCP the status of the first failing transfer step (start, send, end) is returned.
       result = BX_DUALS_SDK.bxDual_program_picturesAreaAddTxt_G6((ushort) areaId, textBytes, fontNameBytes, ref pageHeader);
       BX_DUALS_SDK.EQprogram_G6 program = new BX_DUALS_SDK.EQprogram_G6();
       result = BX_DUALS_SDK.bxDual_program_IntegrateProgramFile_G6(ref program);
