@@ -13,4 +13,4 @@ CREATE USER IF NOT EXISTS 'guide'@'127.0.0.1' IDENTIFIED BY 'guide';
 GRANT ALL ON pms.* TO 'guide'@'localhost';
 GRANT ALL ON pms.* TO 'guide'@'127.0.0.1';
 SQL
-mysql --default-character-set=utf8mb4 pms < "$top/002_PartialViewGuideDisplayScreen/sql/schema.sql"
+mysql --default-character-set=utf8mb4 pms < "$top/PartialViewGuideDisplayScreen/sql/schema.sql"
