@@ -32,7 +32,7 @@ namespace PartialViewGuideDisplayScreen.Service
         /// <summary>
         /// 待发送的各种显示屏
         /// </summary>
-        private List<LedCMD> peddingList1 = new List<LedCMD>();
+        private List<LedCMD> peddingCMDList = new List<LedCMD>();
 
         /// <summary>
         /// Seconds a command may wait after its PenddingTime; older ones are dropped unsent.
@@ -186,8 +186,7 @@ namespace PartialViewGuideDisplayScreen.Service
                             FreeplaceInfo infoForArea = new FreeplaceInfo() { Freeplace = -1, SubFreeplace = subFreePlace, AreaName = areaName };
                             infoForArea.Target = areaLed;
                             infoForArea.ELedCMD = enumLedCMD.显示剩余车位;
-                            FreeplaceInfo FreeplaceInfoForArea = infoForArea;
-                            cmdList.Add(FreeplaceInfoForArea);
+                            cmdList.Add(infoForArea);
                             LogHelper.CommLogger.Info($"显示屏:添加剩余车位数ParkPlaceConfig命令到队列中,区域={areaName}，剩余车位={subFreePlace}");
                         }
                     }
@@ -202,8 +201,7 @@ namespace PartialViewGuideDisplayScreen.Service
                             FreeplaceInfo infoForArea = new FreeplaceInfo() { SubFreeplace = -1, Freeplace = freePlace, AreaName = areaName };
                             infoForArea.Target = areaLed;
                             infoForArea.ELedCMD = enumLedCMD.显示剩余车位;
-                            FreeplaceInfo FreeplaceInfoForArea = infoForArea;
-                            cmdList.Add(FreeplaceInfoForArea);
+                            cmdList.Add(infoForArea);
                             LogHelper.CommLogger.Info($"显示屏:添加剩余车位数命令到队列中,区域={areaName}，剩余车位={freePlace}");
                         }
                     }
@@ -228,7 +226,7 @@ namespace PartialViewGuideDisplayScreen.Service
             List<LedCMD> list = new List<LedCMD>();
             lock (lockobj)
             {
-                list.AddRange(peddingList1);
+                list.AddRange(peddingCMDList);
             }
             return list;
         }
@@ -241,7 +239,7 @@ namespace PartialViewGuideDisplayScreen.Service
         {
             lock (lockobj)
             {
-                peddingList1 = peddingList;
+                peddingCMDList = peddingList;
             }
         }
 
@@ -459,10 +457,6 @@ namespace PartialViewGuideDisplayScreen.Service
                         // its first redraw sets LastLedCMD.
                         if (dispLed.LastLedCMD != null)
                         {
-                            if (dispLed.LastLedCMD == null)
-                            {
-                                continue;
-                            }
                             if (!dispLed.LastLedCMD.AutoRefresh)
                             {
                                 continue;

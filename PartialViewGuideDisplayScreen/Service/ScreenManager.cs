@@ -32,9 +32,7 @@ namespace PartialViewGuideDisplayScreen.Service
                 // Loads every screen of one plan, then runs one extra query per screen for its
                 // text rows.
                 string strSql = "select * from pms_screen where PlanID=" + planID.ToString();
-                DataSet du = MySqlHelper.ExecuteDataset(EnvironmentInfo.ConnectionString, strSql);
-
-                DataTable dt = du.Tables[0];
+                DataTable dt = MySqlHelper.ExecuteDataset(EnvironmentInfo.ConnectionString, strSql).Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
@@ -125,9 +123,8 @@ namespace PartialViewGuideDisplayScreen.Service
 
         private static void AddScreen(int planID, AbsLed led)
         {
-            string strSql = string.Empty;
             //--添加Led
-            strSql = "insert into pms_screen values(null, {0}, @ClassName, @LedParam);SELECT LAST_INSERT_ID();";
+            string strSql = "insert into pms_screen values(null, {0}, @ClassName, @LedParam);SELECT LAST_INSERT_ID();";
             // planID is an int, so only digits go into the SQL text.
             strSql = string.Format(strSql, planID);
             int id = Convert.ToInt32(MySqlHelper.ExecuteScalar(EnvironmentInfo.ConnectionString, strSql,
