@@ -137,8 +137,7 @@ namespace Led5E2
                 // each result is only written to the console and the method returns 0.
                 for (int nDYAreaID = 0; nDYAreaID < 5; ++nDYAreaID)
                 {
-                    int r = 0;
-                    r = BX_SDK_Dynamic.DeleteScreenDynamicArea(nScreenNo, nDYAreaID);
+                    int r = BX_SDK_Dynamic.DeleteScreenDynamicArea(nScreenNo, nDYAreaID);
                     Console.WriteLine("删除区域:" + r.ToString());
                 }
             }
@@ -195,15 +194,11 @@ namespace Led5E2
             int nAreaOrd, string pFileName, int nShowSingle, int nAlignment, 
             string pFontName, int nFontSize, int nBold, int nFontColor, int nStunt, int nRunSpeed, int nShowTime)
         {
-            int nReturn = 0;
-
             if (UseDynamic)
             {
-                nReturn = BX_SDK_Dynamic.AddScreenDynamicAreaFile(nScreenNo,
+                return BX_SDK_Dynamic.AddScreenDynamicAreaFile(nScreenNo,
                 nAreaOrd, pFileName, nShowSingle,
                 pFontName, nFontSize, nBold, nFontColor, nStunt, nRunSpeed, nShowTime);
-
-                return nReturn;
             }
             else
             {

@@ -29,7 +29,6 @@ namespace Led5E2
             // UseDynamic must be set before Initialize.
             if (!hasInit)
             {
-                Led5E2Params param = (Led5E2Params)this.Params;
                 BX_SDK.UseDynamic = true;
                 BX_SDK.Initialize();
                 hasInit = true;
@@ -48,7 +47,6 @@ namespace Led5E2
         public override void Open()
         {
             Led5E2Params param = (Led5E2Params)this.Params;
-            var rowParamList = this.RowParams;
             string ip = "";
             int port = 0;
             string netPath = "";
@@ -238,7 +236,6 @@ namespace Led5E2
         public override void Close()
         {
             Led5E2Params param = (Led5E2Params)Params;
-            var rowParamList = base.RowParams;
             if (hasInit)
             {
                 BX_SDK.DeleteScreen(param.ScreenNo);
@@ -401,7 +398,7 @@ namespace Led5E2
         private int areaHeight = 16;
         private string fontName = "宋体";
         private int fontSize = 12;
-        private int fontColor = 255;
+        private int fontColor = Led5E2.COLOR_RED;
         /// <summary>
         /// 0 means left-aligned, 1 centred, 2 right-aligned. Only 1 changes the X position in Show.
         /// </summary>
