@@ -73,24 +73,24 @@ namespace LedBX6E1XP
       byte[] ipBytes = Encoding.GetEncoding("GBK").GetBytes(pSocketIP);
       ushort nIPPort = (ushort) nSocketPort;
       byte[] comBytes = Encoding.GetEncoding("GBK").GetBytes(pCom);
-      // Mode 2 pings over TCP and mode 0 searches over serial, as enumTransportType numbers them.
+      // The network mode pings over TCP and the serial-port mode searches over serial.
       // Any other mode leaves data as the caller passed it, and the colour mapping below then
       // works on that.
-      if (nSendMode == 2)
+      if (nSendMode == (int) enumTransportType.SEND_MODE_NETWORK)
         BX_DUALS_SDK.bxDual_cmd_tcpPing(ipBytes, nIPPort, ref data);
-      else if (nSendMode == 0)
+      else if (nSendMode == (int) enumTransportType.SEND_MODE_SERIALPORT)
         BX_DUALS_SDK.bxDual_cmd_uart_searchController(ref data, comBytes);
       byte color;
       // Maps the controller's reported colour value to the SDK screen colour: 1 gives 1, 3 gives
       // 2, 7 gives 3, and any other value gives 4.
-      if (data.Color == (byte) 1)
-        color = (byte) 1;
-      else if (data.Color == (byte) 3)
-        color = (byte) 2;
-      else if (data.Color == (byte) 7)
-        color = (byte) 3;
+      if (data.Color == 1)
+        color = 1;
+      else if (data.Color == 3)
+        color = 2;
+      else if (data.Color == 7)
+        color = 3;
       else
-        color = (byte) 4;
+        color = 4;
       // This sets the SDK's screen parameters rather than anything per screen, so the last
       // AddScreen call decides the colour for later program building and sending.
       screenColor = (BX_DUALS_SDK.E_ScreenColor_G56) color;
@@ -116,55 +116,55 @@ namespace LedBX6E1XP
       // bxDual_program_addProgram_G6 must run before bxDual_program_addArea_G6 so the area has a
       // program to attach to. areaId is used both as the program ID and as the area ID.
       BX_DUALS_SDK.EQprogramHeader_G6 programSet;
-      programSet.FileType = (byte) 0;
+      programSet.FileType = 0;
       programSet.ProgramID = (uint) areaId;
-      programSet.ProgramStyle = (byte) 2;
-      programSet.ProgramPriority = (byte) 0;
-      programSet.ProgramPlayTimes = (byte) 1;
-      programSet.ProgramTimeSpan = (byte) 0;
-      programSet.SpecialFlag = (byte) 0;
-      programSet.CommExtendParaLen = (ushort) 0;
-      programSet.ScheduNum = (byte) 0;
-      programSet.LoopValue = (byte) 0;
-      programSet.Intergrate = (byte) 0;
-      programSet.TimeAttributeNum = (byte) 0;
-      programSet.TimeAttribute0Offset = (byte) 0;
+      programSet.ProgramStyle = 2;
+      programSet.ProgramPriority = 0;
+      programSet.ProgramPlayTimes = 1;
+      programSet.ProgramTimeSpan = 0;
+      programSet.SpecialFlag = 0;
+      programSet.CommExtendParaLen = 0;
+      programSet.ScheduNum = 0;
+      programSet.LoopValue = 0;
+      programSet.Intergrate = 0;
+      programSet.TimeAttributeNum = 0;
+      programSet.TimeAttribute0Offset = 0;
       // byte.MaxValue sets all week bits, and ushort.MaxValue is used as the start and end year of
       // the life span.
       programSet.ProgramWeek = byte.MaxValue;
       programSet.ProgramLifeSpan_sy = ushort.MaxValue;
-      programSet.ProgramLifeSpan_sm = (byte) 3;
-      programSet.ProgramLifeSpan_sd = (byte) 20;
+      programSet.ProgramLifeSpan_sm = 3;
+      programSet.ProgramLifeSpan_sd = 20;
       programSet.ProgramLifeSpan_ey = ushort.MaxValue;
-      programSet.ProgramLifeSpan_em = (byte) 3;
-      programSet.ProgramLifeSpan_ed = (byte) 20;
-      programSet.PlayPeriodGrpNum = (byte) 0;
+      programSet.ProgramLifeSpan_em = 3;
+      programSet.ProgramLifeSpan_ed = 20;
+      programSet.PlayPeriodGrpNum = 0;
       BX_DUALS_SDK.bxDual_program_addProgram_G6(ref programSet);
       BX_DUALS_SDK.EQareaHeader_G6 areaSet;
-      areaSet.AreaType = (byte) 0;
+      areaSet.AreaType = 0;
       // Each coordinate is cast to ushort without a check, so negative or oversized values wrap;
       // for example, -1 becomes 65535.
       areaSet.AreaX = (ushort) areaX;
       areaSet.AreaY = (ushort) areaY;
       areaSet.AreaWidth = (ushort) areaWidth;
       areaSet.AreaHeight = (ushort) areaHeight;
-      areaSet.BackGroundFlag = (byte) 0;
+      areaSet.BackGroundFlag = 0;
       // Transparency is set to 101 here; the text and picture paths leave it at zero.
-      areaSet.Transparency = (byte) 101;
-      areaSet.AreaEqual = (byte) 0;
+      areaSet.Transparency = 101;
+      areaSet.AreaEqual = 0;
       // The sound block is fully zeroed with no data pointer, so no audio is attached to the area.
       BX_DUALS_SDK.EQSound_6G eqSound6G = new BX_DUALS_SDK.EQSound_6G();
-      eqSound6G.SoundFlag = (byte) 0;
-      eqSound6G.SoundVolum = (byte) 0;
-      eqSound6G.SoundSpeed = (byte) 0;
-      eqSound6G.SoundDataMode = (byte) 0;
-      eqSound6G.SoundReplayTimes = (byte) 0;
-      eqSound6G.SoundReplayDelay = (byte) 0;
-      eqSound6G.SoundReservedParaLen = (ushort) 0;
-      eqSound6G.Soundnumdeal = (byte) 0;
-      eqSound6G.Soundlanguages = (byte) 0;
-      eqSound6G.Soundwordstyle = (byte) 0;
-      eqSound6G.SoundDataLen = (ushort) 0;
+      eqSound6G.SoundFlag = 0;
+      eqSound6G.SoundVolum = 0;
+      eqSound6G.SoundSpeed = 0;
+      eqSound6G.SoundDataMode = 0;
+      eqSound6G.SoundReplayTimes = 0;
+      eqSound6G.SoundReplayDelay = 0;
+      eqSound6G.SoundReservedParaLen = 0;
+      eqSound6G.Soundnumdeal = 0;
+      eqSound6G.Soundlanguages = 0;
+      eqSound6G.Soundwordstyle = 0;
+      eqSound6G.SoundDataLen = 0;
       eqSound6G.SoundData = IntPtr.Zero;
       areaSet.stSoundData = eqSound6G;
       return BX_DUALS_SDK.bxDual_program_addArea_G6((ushort) areaId, ref areaSet);
@@ -201,7 +201,7 @@ namespace LedBX6E1XP
       ushort nIPPort = (ushort) nSocketPort;
       byte[] comBytes = Encoding.GetEncoding("GBK").GetBytes(pCom);
       // The serial baud setting is fixed at the SDK code 2 for every serial send.
-      byte baudRate = (byte) 2;
+      byte baudRate = 2;
       int result = -1;
       byte[] fontNameBytes = Encoding.GetEncoding("GBK").GetBytes(pFontName + "\0");
       // These AllocHGlobal buffers are freed before this method returns.
@@ -213,43 +213,43 @@ namespace LedBX6E1XP
       IntPtr textPtr = Marshal.AllocHGlobal(textBytes.Length);
       Marshal.Copy(textBytes, 0, textPtr, textBytes.Length);
       BX_DUALS_SDK.EQpageHeader_G6 pageHeader;
-      pageHeader.PageStyle = (byte) 0;
+      pageHeader.PageStyle = 0;
       pageHeader.DisplayMode = (byte) nDisplayMode;
-      pageHeader.ClearMode = (byte) 1;
+      pageHeader.ClearMode = 1;
       pageHeader.Speed = (byte) nRunSpeed;
       pageHeader.StayTime = (ushort) nShowTime;
-      pageHeader.RepeatTime = (byte) 1;
-      pageHeader.ValidLen = (byte) 0;
-      pageHeader.CartoonFrameRate = (byte) 0;
-      pageHeader.BackNotValidFlag = (byte) 0;
+      pageHeader.RepeatTime = 1;
+      pageHeader.ValidLen = 0;
+      pageHeader.CartoonFrameRate = 0;
+      pageHeader.BackNotValidFlag = 0;
       pageHeader.arrMode = BX_DUALS_SDK.E_arrMode.eMULTILINE;
       pageHeader.fontSize = (ushort) nFontSize;
       pageHeader.color = (uint) nFontColor;
       pageHeader.fontBold = (byte) nBold;
-      pageHeader.fontItalic = (byte) 0;
+      pageHeader.fontItalic = 0;
       pageHeader.tdirection = BX_DUALS_SDK.E_txtDirection.pNORMAL;
-      pageHeader.txtSpace = (byte) 0;
-      pageHeader.Valign = (byte) 1;
+      pageHeader.txtSpace = 0;
+      pageHeader.Valign = 1;
       // An alignment of 1 gives Valign 0; every other value gives Valign 1.
       if (alignment == 1)
-        pageHeader.Valign = (byte) 0;
-      pageHeader.Halign = (byte) 0;
+        pageHeader.Valign = 0;
+      pageHeader.Halign = 0;
       BX_DUALS_SDK.EQareaHeader_G6 areaSet = new BX_DUALS_SDK.EQareaHeader_G6();
       areaSet.AreaX = (ushort) areaX;
       areaSet.AreaY = (ushort) areaY;
       areaSet.AreaWidth = (ushort) areaWidth;
       areaSet.AreaHeight = (ushort) areaHeight;
-      areaSet.BackGroundFlag = (byte) 0;
+      areaSet.BackGroundFlag = 0;
       // The text is first added to the SDK's in-memory program and then integrated into program
       // file data. The serial branch uses that file data. Each later call overwrites result; over
       // TCP the status of the first failing transfer step (start, send, end) is returned.
       result = BX_DUALS_SDK.bxDual_program_picturesAreaAddTxt_G6((ushort) areaId, textBytes, fontNameBytes, ref pageHeader);
       BX_DUALS_SDK.EQprogram_G6 program = new BX_DUALS_SDK.EQprogram_G6();
       result = BX_DUALS_SDK.bxDual_program_IntegrateProgramFile_G6(ref program);
-      // Mode 2 sends over TCP as a dynamic area between start and end file-transfer commands. Mode
-      // 0 writes the integrated files over serial, the dfile first and then the file. Any other
-      // mode sends nothing.
-      if (nSendMode == 2)
+      // The network mode sends over TCP as a dynamic area between start and end file-transfer
+      // commands. The serial-port mode writes the integrated files over serial, the dfile first and
+      // then the file. Any other mode sends nothing.
+      if (nSendMode == (int) enumTransportType.SEND_MODE_NETWORK)
       {
         result = BX_DUALS_SDK.bxDual_cmd_ofsStartFileTransf(ipBytes, nIPPort);
         // The TCP path sends with the colour that AddScreen configured.
@@ -257,11 +257,11 @@ namespace LedBX6E1XP
         int endResult = BX_DUALS_SDK.bxDual_cmd_ofsEndFileTransf(ipBytes, nIPPort);
         result = result != 0 ? result : sendResult != 0 ? sendResult : endResult;
       }
-      else if (nSendMode == 0)
+      else if (nSendMode == (int) enumTransportType.SEND_MODE_SERIALPORT)
       {
         result = BX_DUALS_SDK.bxDual_cmd_uart_ofsStartFileTransf(comBytes, baudRate);
-        result = BX_DUALS_SDK.bxDual_cmd_uart_ofsWriteFile(comBytes, baudRate, program.dfileName, program.dfileType, program.dfileLen, (byte) 1, program.dfileAddre);
-        result = BX_DUALS_SDK.bxDual_cmd_uart_ofsWriteFile(comBytes, baudRate, program.fileName, program.fileType, program.fileLen, (byte) 1, program.fileAddre);
+        result = BX_DUALS_SDK.bxDual_cmd_uart_ofsWriteFile(comBytes, baudRate, program.dfileName, program.dfileType, program.dfileLen, 1, program.dfileAddre);
+        result = BX_DUALS_SDK.bxDual_cmd_uart_ofsWriteFile(comBytes, baudRate, program.fileName, program.fileType, program.fileLen, 1, program.fileAddre);
         result = BX_DUALS_SDK.bxDual_cmd_uart_ofsEndFileTransf(comBytes, baudRate);
       }
       BX_DUALS_SDK.bxDual_program_freeBuffer_G6(ref program);
@@ -290,7 +290,7 @@ namespace LedBX6E1XP
       byte[] ipBytes = Encoding.GetEncoding("GBK").GetBytes(pSocketIP);
       ushort nIPPort = (ushort) nSocketPort;
       byte[] comBytes = Encoding.GetEncoding("GBK").GetBytes(pCom);
-      byte baudRate = (byte) 2;
+      byte baudRate = 2;
       int result = -1;
       // The picture file name is null-terminated and copied to unmanaged memory, which is released
       // before this method returns.
@@ -298,31 +298,31 @@ namespace LedBX6E1XP
       IntPtr fileNamePtr = Marshal.AllocHGlobal(fileNameBytes.Length);
       Marshal.Copy(fileNameBytes, 0, fileNamePtr, fileNameBytes.Length);
       BX_DUALS_SDK.EQpageHeader_G6 pageSet;
-      pageSet.PageStyle = (byte) 0;
+      pageSet.PageStyle = 0;
       // Pictures always use display mode 2 and top alignment. Only the speed, stay time and font
       // fields come from the caller.
-      pageSet.DisplayMode = (byte) 2;
-      pageSet.ClearMode = (byte) 1;
+      pageSet.DisplayMode = 2;
+      pageSet.ClearMode = 1;
       pageSet.Speed = (byte) nRunSpeed;
       pageSet.StayTime = (ushort) nShowTime;
-      pageSet.RepeatTime = (byte) 1;
-      pageSet.ValidLen = (byte) 0;
-      pageSet.CartoonFrameRate = (byte) 0;
-      pageSet.BackNotValidFlag = (byte) 0;
+      pageSet.RepeatTime = 1;
+      pageSet.ValidLen = 0;
+      pageSet.CartoonFrameRate = 0;
+      pageSet.BackNotValidFlag = 0;
       pageSet.arrMode = BX_DUALS_SDK.E_arrMode.eMULTILINE;
       pageSet.fontSize = (ushort) nFontSize;
       pageSet.color = (uint) nFontColor;
       pageSet.fontBold = (byte) nBold;
-      pageSet.fontItalic = (byte) 0;
+      pageSet.fontItalic = 0;
       pageSet.tdirection = BX_DUALS_SDK.E_txtDirection.pNORMAL;
-      pageSet.txtSpace = (byte) 0;
-      pageSet.Valign = (byte) 0;
-      pageSet.Halign = (byte) 0;
-      // The picture is sent only for mode 2 (TCP) and mode 0 (serial). For other modes nothing is
-      // sent and -1 is returned.
-      if (nSendMode == 2)
+      pageSet.txtSpace = 0;
+      pageSet.Valign = 0;
+      pageSet.Halign = 0;
+      // The picture is sent only for the network (TCP) and serial-port modes. For other modes
+      // nothing is sent and -1 is returned.
+      if (nSendMode == (int) enumTransportType.SEND_MODE_NETWORK)
         result = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaPic_6G(ipBytes, nIPPort, screenColor, (byte) areaId, (ushort) areaX, (ushort) areaY, (ushort) areaWidth, (ushort) areaHeight, ref pageSet, fileNamePtr);
-      else if (nSendMode == 0)
+      else if (nSendMode == (int) enumTransportType.SEND_MODE_SERIALPORT)
         result = BX_DUALS_SDK.bxDual_dynamicArea_AddAreaPic_6G_Serial(comBytes, baudRate, screenColor, (byte) areaId, (ushort) areaX, (ushort) areaY, (ushort) areaWidth, (ushort) areaHeight, ref pageSet, fileNamePtr);
       Marshal.FreeHGlobal(fileNamePtr);
       return result;

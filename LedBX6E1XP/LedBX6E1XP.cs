@@ -91,7 +91,6 @@ namespace LedBX6E1XP
         {
             // This driver's own params are read the way ScreenManager stores every board.
             Led5E2Params lp = Params as Led5E2Params ?? JsonHelper.DeserializeObject<Led5E2Params>(JsonHelper.SerializeObject(Params));
-            var rs = RowParams;
             
             string strCom = "";
             int port = 0;
@@ -123,7 +122,7 @@ namespace LedBX6E1XP
 
             // Rows are matched to settings by position, so this list needs at least as many
             // entries as rows has for the show type and condition, or the cast loop throws.
-            List<LedRowParams> runes = this.RowParams.FindAll(x => x.ShowType == showType && x.SpecifiedCardType == condition);
+            List<LedRowParams> rowParamList = this.RowParams.FindAll(x => x.ShowType == showType && x.SpecifiedCardType == condition);
 
             if (lp.TransportType == Led5E2.enumTransportType.SEND_MODE_NETWORK)
             {
@@ -160,7 +159,7 @@ namespace LedBX6E1XP
             int row = 0;
             for (int i = 0; i < rows.Count; i++)
             {
-                Led5E2RowParams lrp = runes[i] as Led5E2RowParams ?? JsonHelper.DeserializeObject<Led5E2RowParams>(JsonHelper.SerializeObject(runes[i]));
+                Led5E2RowParams lrp = rowParamList[i] as Led5E2RowParams ?? JsonHelper.DeserializeObject<Led5E2RowParams>(JsonHelper.SerializeObject(rowParamList[i]));
 
                 string text = rows[i];
 
@@ -196,7 +195,6 @@ namespace LedBX6E1XP
                     {
                         iStunt = 4;
                     }
-                    var str = text;
                     // The SDK cannot be called from several threads; if the lock is not taken
                     // within 5 s the row is skipped, but the add/remove bookkeeping below still
                     // runs, and these rows are not kept as shown.
@@ -216,7 +214,7 @@ namespace LedBX6E1XP
                             LogHelper.CommLogger.Debug($"显示屏：添加屏幕节目返回结果：{iResult}");
 
                             iResult = BX_SDK.AddScreenProgramAreaText(row, lp.COMIP, strCom, port, iControlType,
-                                str, lrp.FontName, lrp.FontSize, 0,
+                                text, lrp.FontName, lrp.FontSize, 0,
                                 lrp.FontColor, iStunt, lrp.RunSpeed, lrp.ShowTime, lrp.AreaX, lrp.AreaY, lrp.AreaWidth, lrp.AreaHeight, lrp.Alignment);
 
                             LogHelper.CommLogger.Debug($"显示屏：添加屏幕节目文本返回结果：{iResult}");

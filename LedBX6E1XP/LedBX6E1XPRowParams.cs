@@ -30,10 +30,7 @@ namespace LedBX6E1XP
         /// </summary>
         private int _FontSize = 12;
 
-        /// <summary>
-        /// Same value as LedBX6E1XP.COLOR_RED.
-        /// </summary>
-        private int _FontColor = 0xFF;
+        private int _FontColor = LedBX6E1XP.COLOR_RED;
 
         private int _AreaX;
 
