@@ -73,9 +73,8 @@ namespace LedBX6E1XP
       byte[] ipBytes = Encoding.GetEncoding("GBK").GetBytes(pSocketIP);
       ushort nIPPort = (ushort) nSocketPort;
       byte[] comBytes = Encoding.GetEncoding("GBK").GetBytes(pCom);
-      // The network mode pings over TCP and the serial-port mode searches over serial.
-      // Any other mode leaves data as the caller passed it, and the colour mapping below then
-      // works on that.
+      // The network mode pings over TCP and the serial-port mode searches over serial. Any other
+      // mode leaves data as the caller passed it, and the colour mapping below then works on that.
       if (nSendMode == (int) enumTransportType.SEND_MODE_NETWORK)
         BX_DUALS_SDK.bxDual_cmd_tcpPing(ipBytes, nIPPort, ref data);
       else if (nSendMode == (int) enumTransportType.SEND_MODE_SERIALPORT)
